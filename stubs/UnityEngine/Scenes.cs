@@ -1,0 +1,32 @@
+// Stand-in for the Unity engine, not the engine: UI values and scene loading.
+using System;
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text = "";
+    }
+
+    public class Button : Component
+    {
+        public bool interactable = true;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name;
+        public int buildIndex;
+    }
+
+    /// <summary>A load takes place at the end of the frame; the host hands in the build list and the set-up.</summary>
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName) => Engine.pending = Array.IndexOf(Engine.scenes, sceneName);
+        public static void LoadScene(int sceneBuildIndex) => Engine.pending = sceneBuildIndex;
+        public static Scene GetActiveScene() => new() { name = Engine.scenes[Engine.active], buildIndex = Engine.active };
+    }
+}
