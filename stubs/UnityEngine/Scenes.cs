@@ -16,17 +16,12 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-        public int buildIndex;
-    }
+    public record struct Scene(string name, int buildIndex);
 
-    /// <summary>A load takes place at the end of the frame; the host hands in the build list and the set-up.</summary>
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) => Engine.pending = Array.IndexOf(Engine.scenes, sceneName);
         public static void LoadScene(int sceneBuildIndex) => Engine.pending = sceneBuildIndex;
-        public static Scene GetActiveScene() => new() { name = Engine.scenes[Engine.active], buildIndex = Engine.active };
+        public static Scene GetActiveScene() => new(Engine.scenes[Engine.active], Engine.active);
     }
 }
