@@ -30,7 +30,9 @@ public class Object
         {
             foreach (var field in component.GetType().GetFields(Engine.Members))
                 if (field.GetValue(component) is object value && copies.TryGetValue(value, out var mapped)) field.SetValue(component, mapped);
-            if (component is MonoBehaviour behaviour) Engine.Send(behaviour, "Awake");
+            if (component is not MonoBehaviour behaviour) continue;
+            behaviour.started = false;
+            Engine.Send(behaviour, "Awake");
         }
         return copy;
     }
@@ -291,8 +293,8 @@ public static class PlayerPrefs
 public static class Debug
 {
     public static void Log(object message) => Console.WriteLine(message);
-    public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-    public static void LogError(object message) => Console.WriteLine("Error: " + message);
+    public static void LogWarning(object message) => Console.WriteLine(message);
+    public static void LogError(object message) => Console.WriteLine(message);
 }
 
 public static class Random
