@@ -1,4 +1,4 @@
-// One test a job of the game, played through the example's set-up and input lines.
+// One test a job, played through the example's set-up and input lines.
 using System;
 using System.IO;
 using System.Linq;
@@ -50,7 +50,7 @@ public class GameTests
     }
 
     [Fact]
-    public void FallingEndsTheGameAndRestartsAfterTheDelay()
+    public void FallingEndsTheGameAndRestarts()
     {
         Play("click StartGame", "40 d", "50");
         Assert.True(Find<GameManager>().gameEnded && Player.y < -1);
