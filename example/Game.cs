@@ -82,7 +82,7 @@ public static class Game
             Box("Untagged", new(0, 1, -10), new(20, 10, 2), true).AddComponent<Cleaner>();
             return;
         }
-        // Each ground piece's spawner sits 25 above it, as GroundSpawner's offsets expect.
+        // Ground and bridge prefabs, then the first piece; a spawner sits 25 above its piece, as GroundSpawner expects.
         var pieces = new[] { 10, 3, 10 }.Select((width, i) => Box("Environment", new(0, -0.5f, i / 2 * 110), new(width, 1, 220))).ToArray();
         foreach (var piece in pieces)
         {
