@@ -164,13 +164,12 @@ public static class Engine
             timers.Remove(timer);
             if (timer.owner != null) timer.call();
         }
-        doomed.ForEach(o => objects.Remove(o as GameObject));
-        doomed.ForEach(o => o.dead = true);
-        doomed.Clear();
         Input.last = keys;
+        if (pending >= 0) doomed.AddRange(objects);
+        doomed.ForEach(o => o.dead = true);
+        objects.RemoveAll(o => o.dead);
+        doomed.Clear();
         if (pending < 0) return;
-        objects.ForEach(o => o.dead = true);
-        objects.Clear();
         timers.Clear();
         (active, pending) = (pending, -1);
         setUp(scenes[active]);
@@ -240,8 +239,8 @@ static class Physics
             foreach (var b in boxes.Where(b => b.gameObject != a.gameObject && a.Touches(b, 0.001f)))
                 if ((a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && now.Add((a, b)) && !touching.Contains((a, b)))
                     foreach (var behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Engine.Send(behaviour, a.isTrigger || b.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter",
-                            a.isTrigger || b.isTrigger ? b : new Collision { collider = b });
+                        if (a.isTrigger || b.isTrigger) Engine.Send(behaviour, "OnTriggerEnter", b);
+                        else Engine.Send(behaviour, "OnCollisionEnter", new Collision { collider = b });
         touching = now;
     }
 }
