@@ -160,10 +160,7 @@ public static class Engine
         Physics.Step();
         Tell("Update");
         foreach (var timer in timers.Where(t => t.due <= time).ToList())
-        {
-            timers.Remove(timer);
-            if (timer.owner != null) timer.call();
-        }
+            if (timers.Remove(timer) && timer.owner != null) timer.call();
         Input.last = keys;
         if (pending >= 0) doomed.AddRange(objects);
         doomed.ForEach(o => o.dead = true);
@@ -292,8 +289,8 @@ public static class PlayerPrefs
 public static class Debug
 {
     public static void Log(object message) => Console.WriteLine(message);
-    public static void LogWarning(object message) => Console.WriteLine(message);
-    public static void LogError(object message) => Console.WriteLine(message);
+    public static void LogWarning(object message) => Log(message);
+    public static void LogError(object message) => Log(message);
 }
 
 public static class Random
