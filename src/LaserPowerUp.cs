@@ -21,6 +21,7 @@ public class LaserPowerUp : MonoBehaviour
         lasing = true;
         GetComponent<MeshRenderer>().enabled = true;
         GetComponent<Collider>().enabled = true;
+        StopAllCoroutines();
         StartCoroutine(WaitForTime());
     }
 

@@ -81,11 +81,12 @@ public class GameTests
     {
         Route();
         var (laser, row) = (Find<LaserPowerUp>(), All<Obstacle>()[1]);
-        Play("50");
-        Assert.True(laser.GetComponent<MeshRenderer>().enabled && laser.GetComponent<Collider>().enabled);
-        Play("60");
+        laser.ActivateLaser();
+        Play("110");
         Assert.True(row == null);
-        Play("100");
+        Play("60");
+        Assert.True(laser.GetComponent<MeshRenderer>().enabled && laser.GetComponent<Collider>().enabled);
+        Play("40");
         Assert.False(laser.GetComponent<MeshRenderer>().enabled || laser.GetComponent<Collider>().enabled);
     }
 

@@ -113,6 +113,8 @@ public class MonoBehaviour : Behaviour
         if (routine.MoveNext()) Engine.Later(this, (routine.Current as WaitForSeconds)?.seconds ?? 0, () => StartCoroutine(routine));
     }
 
+    public void StopAllCoroutines() => Engine.timers.RemoveAll(t => t.owner == this);
+
     public void Invoke(string methodName, float time) => Engine.Later(this, time, () => Engine.Send(this, methodName));
 }
 
@@ -130,7 +132,7 @@ public static class Engine
     internal static List<GameObject> objects = new();
     internal static List<Object> doomed = new();
     internal static int active, pending = -1;
-    static List<(MonoBehaviour owner, double due, Action call)> timers = new();
+    internal static List<(MonoBehaviour owner, double due, Action call)> timers = new();
     static double time;
 
     internal static void Later(MonoBehaviour owner, float delay, Action call) => timers.Add((owner, time + delay, call));
